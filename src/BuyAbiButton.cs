@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Starts a purchase with the method chosen in the inspector.
+/// </summary>
+public class BuyAbiButton : MonoBehaviour
+{
+    public BuyAbi.BuyMethods buyMethod;
+    void OnClick()
+    {
+        Singleton<BuyAbi>.Instance.BuyAbiWith(buyMethod);
+    }
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EveryplayButton : MonoBehaviour
+{
+    void OnClick()
+    {
+        EveryplayHandler.EveryplayPlayRecordedVideo();
+    }
+}

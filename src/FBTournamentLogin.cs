@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class FBTournamentLogin : MonoBehaviour {
+
+	void OnClick () {
+		Singleton<FBTournamentManager>.Instance.FBLogin();
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ScrollViewForcePosition : MonoBehaviour {
+
+	private Vector3 orignalPos;
+	void Awake () {
+		orignalPos = transform.localPosition;
+	}
+	/// <summary>
+	/// Restores the position recorded in Awake each time the view is shown.
+	/// </summary>
+	void OnEnable() {
+		transform.localPosition = orignalPos;
+	}
+	
+}
