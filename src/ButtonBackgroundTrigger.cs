@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class ButtonBackgroundTrigger : MonoBehaviour
 {
-    public ButtonControlGUITexture trigger;
+    public ButtonControlGUI trigger;
     void OnMouseDown()
     {
         trigger.trigger();

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class EndGamePopUpScript : MonoBehaviour
+{
+    public bool isRestartRace;
+    public bool isSkipped;
+}
