@@ -12,7 +12,7 @@ public class AdMobHandler : MonoBehaviour
 
     private bool isIntersReady;
     private const int OPEN_COUNT = 1;
-    private bool shouldShowAds;
+    private bool shouldShowAds = true;
     private string isFirstStartAfterUpdateString = "isFirstStartAfterUpdate";
     private string shouldShowAdsString = "ShouldShowAds";
 
