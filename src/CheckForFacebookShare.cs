@@ -26,7 +26,7 @@ public class CheckForFacebookShare : MonoBehaviour
             }
             else
             {
-                if (HornManager.IsSharedForHorn())
+                if (GameManager.isTwitted())
                 {
                     Destroy(gameObject);
                 }
@@ -36,7 +36,7 @@ public class CheckForFacebookShare : MonoBehaviour
         {
             if (isFacebookShare)
             {
-                if (GameManager.isTwitted())
+                if (HornManager.IsSharedForHorn())
                 {
                     Destroy(gameObject);
                 }
