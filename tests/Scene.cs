@@ -57,6 +57,34 @@ public abstract class Scene : IDisposable
         return c;
     }
 
+    /// <summary>
+    /// Adds the component after an AudioSource on the same object, for the scripts that play
+    /// through their own source.
+    /// </summary>
+    protected static T AddWithSource<T>(string name, Action<T> setup = null, float clipLength = 1f) where T : Component
+    {
+        return Add<T>(name, c =>
+        {
+            c.gameObject.AddComponent<AudioSource>().clip = new AudioClip(name, clipLength);
+            if (setup != null)
+            {
+                setup(c);
+            }
+        });
+    }
+
+    /// <summary>
+    /// Seeds Random so that its next draws satisfy the condition.
+    /// </summary>
+    protected static void SeedFor(Func<bool> draws)
+    {
+        int seed = 0;
+        for (UnityEngine.Random.seed = seed; !draws(); UnityEngine.Random.seed = ++seed)
+        {
+        }
+        UnityEngine.Random.seed = seed;
+    }
+
     protected static GameObject Obj(string name, Transform parent = null)
     {
         GameObject g = new GameObject(name);
