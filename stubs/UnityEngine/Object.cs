@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): objects, game objects, components and transforms.
 // It is not the engine: a plain in-process scene that runs the scripts, driven by Player.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -220,15 +221,20 @@ namespace UnityEngine
 
     /// <summary>
     /// World position and rotation are the parent's plus the local values; children are not rotated
-    /// or scaled with their parent.
+    /// or scaled with their parent. Enumerating a transform gives its children.
     /// </summary>
-    public class Transform : Component
+    public class Transform : Component, IEnumerable
     {
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
 
         internal Transform()
         {
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return children.GetEnumerator();
         }
 
         public Vector3 localPosition { get; set; }
