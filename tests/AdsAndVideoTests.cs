@@ -83,6 +83,8 @@ public class AdsAndVideoTests : Scene
         NewSession(false, false);
         CrossPromoAdManager inactive = Promo();
         Player.Run(3f);
+        RunUntil(() => ParseManager.internetConnected);
+        Assert.False(inactive.contents.activeSelf);
         FBTournamentManager.tournamentScreenLoaded = true;
         Player.Run(2.1f);
         Assert.True(inactive && !inactive.contents.activeSelf);

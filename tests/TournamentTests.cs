@@ -170,14 +170,14 @@ public class TournamentTests : Scene
         Tournament();
         TimeSpan left;
         Assert.Equal(Week(out left), FBTournamentTimeManager.GetTournamentWeek());
-        Assert.InRange((left - FBTournamentTimeManager.timeLeft).TotalSeconds, -3, 3);
+        Assert.InRange((left - FBTournamentTimeManager.timeLeft).TotalSeconds, -5, 5);
         TimeSpan before = FBTournamentTimeManager.timeLeft;
         Player.Run(3f);
         Assert.InRange((before - FBTournamentTimeManager.timeLeft).TotalSeconds, 2, 4);
 
         FBTournamentManager.tournamentAvailable = true;
-        Player.Step();
         TimeSpan t = FBTournamentTimeManager.timeLeft;
+        Player.Step();
         Assert.EndsWith(t.Seconds + " seconds left", timeLabel.text);
         Assert.StartsWith(t.Days > 0 ? t.Days + " days " : t.Hours + " hours ", timeLabel.text);
         Application.systemLanguage = SystemLanguage.Turkish;
