@@ -87,6 +87,7 @@ public class FBTournamentTimeManager : Singleton<FBTournamentTimeManager>
 		tournamentWeek_LastJoined = CryptoPlayerPrefs.GetInt(FBTournamentConstants.PPStrings.TournamentWeek_LastJoined, 1);
 
 		timeLeft = System.TimeSpan.Zero;
+		timeUpdated = false;
 		StartCoroutine(_GetTimeOnline());
 		if(!cdActive)
 		{
