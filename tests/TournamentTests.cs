@@ -16,7 +16,6 @@ public class TournamentTests : Scene
 
     void Tournament(bool online = true)
     {
-        FBTournamentTimeManager.timeUpdated = false;
         Add<FBTournamentTimeManager>("Time");
         timeLabel = Add<FBTournamentTimeLabel>("TimeLabel", l => l.gameObject.AddComponent<UILabel>()).GetComponent<UILabel>();
         Add<BuyRamazan>("Store");
@@ -186,6 +185,10 @@ public class TournamentTests : Scene
         FBTournamentTimeManager.timeLeft = TimeSpan.Zero;
         Player.Step();
         Assert.Equal("Hesaplanıyor..", timeLabel.text);
+
+        Player.Reset();
+        Tournament();
+        Assert.True(FBTournamentTimeManager.timeLeft > TimeSpan.Zero);
     }
 
     [Fact]
