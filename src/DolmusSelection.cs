@@ -6,10 +6,9 @@ using UnityEngine;
 public class DolmusSelection : MonoBehaviour
 {
     public GameObject[] dolmusList;
-    public int selectedDolmus;
 
-    void Awake()
+    public int selectedDolmus
     {
-        selectedDolmus = GameManager.getSelectedDriver();
+        get { return GameManager.getSelectedDriver(); }
     }
 }

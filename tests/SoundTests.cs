@@ -226,12 +226,19 @@ public class SoundTests : Scene
         car.throttle = 1f;
         GameObject[] vehicles = { Obj("Other"), vehicle };
         PlayerPrefs.SetInt(GameManager.selectedDriverString, 1);
-        selector = Add<DolmusSelection>("DolmusSelector", d => d.dolmusList = vehicles);
-        return Add<SoundController>("Engine", s =>
+        SoundController engine = null;
+        // The engine sound wakes first, while the selector is still being built.
+        selector = Add<DolmusSelection>("DolmusSelector", d =>
         {
-            s.D = s.E = s.F = s.K = new AudioClip("engine", 1f);
-            s.DVolume = s.EVolume = s.FVolume = s.KVolume = 1f;
-        }, vehicle.transform);
+            d.dolmusList = vehicles;
+            engine = Add<SoundController>("Engine", s =>
+            {
+                s.dolmusController = d;
+                s.D = s.E = s.F = s.K = new AudioClip("engine", 1f);
+                s.DVolume = s.EVolume = s.FVolume = s.KVolume = 1f;
+            }, vehicle.transform);
+        });
+        return engine;
     }
 
     [Fact]
