@@ -47,6 +47,24 @@ public class EngineJobTests : Scene
     }
 
     [Theory]
+    [InlineData(1.6f, 2.4f)]
+    [InlineData(1.2f, 2f)]
+    public void DeviceLayout_RadioPanelOnAnIpadScalesUpToItsBaseAspectButNeverDown(float baseAspectRatio, float scale)
+    {
+        SpriteScalerByDeviceChange sprite;
+        LayoutFor(1024, 768, out sprite);
+        RadioFrontPanelChanger radio = Add<RadioFrontPanelChanger>("Radio", r =>
+        {
+            r.iPadScale = new Vector3(2, 2, 2);
+            r.scaleUp = r.gameObject.AddComponent<SpriteSizeChangerByHorizontalScaleScaleUp>();
+            r.scaleUp.enabled = false;
+            r.scaleUp.baseAspectRatio = baseAspectRatio;
+        });
+        Player.Step();
+        Assert.Equal(scale, radio.transform.localScale.x, 4);
+    }
+
+    [Theory]
     [InlineData(1920, 1080)]
     [InlineData(1080, 1920)]
     public void DeviceLayout_PositionShiftsByTheExtraAspectEitherWayRound(int width, int height)
