@@ -117,6 +117,7 @@ public class TournamentTests : Scene
         Tournament();
         Login(Week(out left), 300, 500, 100, 400, 200);
         Assert.True(manager.shade.activeSelf);
+        Player.Step();
         Assert.False(screens.LoginScreen.activeSelf);
         Assert.True(screens.StandartScreen.activeSelf);
 
@@ -141,6 +142,19 @@ public class TournamentTests : Scene
         Assert.False(FBTournamentManager.tournamentAvailable);
         Assert.True(screens.FriendsNeeededScreen.activeSelf && screens.PrizeLocked.activeSelf);
         Assert.Equal(string.Empty, timeLabel.text);
+    }
+
+    [Fact]
+    public void LoginAndRanking_AFailedSignInCanBeTriedAgain()
+    {
+        TimeSpan left;
+        Tournament();
+        Facebook.account = null;
+        Add<FBTournamentLogin>("LoginButton").gameObject.SendMessage("OnClick");
+        Player.Step();
+        Assert.False(manager.shade.activeSelf);
+        Login(Week(out left), 10, 20, 30, 40);
+        Assert.Equal(4, Ranked(4).Length);
     }
 
     [Fact]

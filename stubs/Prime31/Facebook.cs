@@ -57,18 +57,22 @@ namespace Prime31
         }
 
         /// <summary>
-        /// Opens the session when a host has signed an account in and there is a connection.
+        /// On the next frame, opens the session when a host has signed an account in and there is a
+        /// connection.
         /// </summary>
         public static void loginWithReadPermissions(string[] permissions)
         {
-            if (Facebook.account != null && Application.internetReachability != NetworkReachability.NotReachable)
+            Player.SendNextFrame(() =>
             {
-                FacebookManager.SessionOpened();
-            }
-            else
-            {
-                FacebookManager.LoginFailed(new P31Error("login failed"));
-            }
+                if (Facebook.account != null && Application.internetReachability != NetworkReachability.NotReachable)
+                {
+                    FacebookManager.SessionOpened();
+                }
+                else
+                {
+                    FacebookManager.LoginFailed(new P31Error("login failed"));
+                }
+            });
         }
 
         public static void showFacebookShareDialog(Dictionary<string, object> parameters)

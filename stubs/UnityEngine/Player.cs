@@ -31,17 +31,23 @@ namespace UnityEngine
         static readonly List<Call> calls = new List<Call>();
         static readonly List<Routine> routines = new List<Routine>();
         static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
+        static readonly List<Action> messages = new List<Action>();
         static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
         static int frame;
 
         /// <summary>
-        /// One frame: pending Starts, Update, FixedUpdate, due invokes, coroutines, then destroys.
+        /// One frame: plug-in answers, pending Starts, Update, FixedUpdate, due invokes, coroutines, then destroys.
         /// </summary>
         public static void Step(float seconds = 0.02f)
         {
             frame++;
             Time.deltaTime = seconds * Time.timeScale;
             Time.now += Time.deltaTime;
+            foreach (Action message in messages.ToList())
+            {
+                messages.Remove(message);
+                message();
+            }
             List<MonoBehaviour> running = Components().OfType<MonoBehaviour>().Where(c => c.live).ToList();
             foreach (MonoBehaviour c in running.Where(c => !c.started).ToList())
             {
@@ -110,6 +116,7 @@ namespace UnityEngine
             calls.Clear();
             routines.Clear();
             destroys.Clear();
+            messages.Clear();
             frame = 0;
             Time.now = 0;
             Time.deltaTime = 0;
@@ -181,6 +188,14 @@ namespace UnityEngine
             {
                 RefreshTree(child.gameObject);
             }
+        }
+
+        /// <summary>
+        /// Hands a plug-in's answer on at the start of the next frame, as the engine's message loop does.
+        /// </summary>
+        internal static void SendNextFrame(Action message)
+        {
+            messages.Add(message);
         }
 
         internal static void Invoke(MonoBehaviour target, string method, float time, float repeatRate)
