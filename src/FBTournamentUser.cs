@@ -50,7 +50,7 @@ public class FBTournamentUser : MonoBehaviour
 	
 	public void UpdateScore()
 	{
-		userScore = 0;
+		userScore = -1;
 		_Parse_ReadScore();
 		StartCoroutine(CheckScore());
 	}

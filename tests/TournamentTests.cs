@@ -218,7 +218,7 @@ public class TournamentTests : Scene
     }
 
     [Fact]
-    public void WeeklyPrize_ThePlaceInTheLastJoinedWeekDecidesThePrize()
+    public void WeeklyPrize_ThePlaceInTheLastJoinedWeekDecidesThePrizeAndTheRowsKeepThisWeeksScores()
     {
         TimeSpan left;
         int week = Week(out left);
@@ -230,9 +230,11 @@ public class TournamentTests : Scene
         }
         Application.systemLanguage = SystemLanguage.English;
         Tournament();
-        Login(week, 1, 1, 1, 1, 1);
+        Login(week, 10, 50, 20, 40, 30);
         RunUntil(() => manager.prizeLabel.text != null);
         Assert.Equal("You've Become 2. in Tournament\nAnd Won 65000 Coins", manager.prizeLabel.text);
+        Player.Run(2.1f);
+        Assert.Equal(new[] { "50", "40", "30", "20", "10" }, Ranked(5).Select(u => u.userScoreLabel.text));
         Assert.Equal(65000, PlayerManager.GetMoney());
         Assert.Equal(new[] { false, false, true }, manager.prizeImages.Select(i => i.activeSelf));
         Assert.Equal(week, CryptoPlayerPrefs.GetInt(FBTournamentConstants.PPStrings.TournamentWeek_LastJoined, 0));
