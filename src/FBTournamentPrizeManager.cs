@@ -193,7 +193,7 @@ public class FBTournamentTimeManager : Singleton<FBTournamentTimeManager>
 				weekList.Add("week", tournamentWeek_LastJoined);
 				weekList.Add("ids", FBTournamentManager.fb_ids);
 				if(FBTournamentManager.fb_ids.Count < FBTournamentManager.MIN_USERS)
-					yield return true;
+					yield break;
 				ParseCloud.CallFunctionAsync<object>("getweeklist", weekList).ContinueWith(t =>
 				{
 					if(t.Result.GetType() == typeof(List<object>))

@@ -241,6 +241,20 @@ public class TournamentTests : Scene
     }
 
     [Fact]
+    public void WeeklyPrize_GroupsUnderFourPeopleGetNone()
+    {
+        TimeSpan left;
+        int week = Week(out left);
+        CryptoPlayerPrefs.SetInt(FBTournamentConstants.PPStrings.TournamentWeek_LastJoined, week - 1);
+        Score("me", week - 1, 300);
+        Tournament();
+        Login(week, 10, 20, 30);
+        Ranked(3);
+        Player.Run(10f);
+        Assert.Null(manager.prizeLabel.text);
+    }
+
+    [Fact]
     public void WeeklyPrize_FirstWinsDriverFourThenCoinsAndOthersAreEncouraged()
     {
         Tournament(false);
