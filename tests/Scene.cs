@@ -14,19 +14,16 @@ using Xunit;
 /// </summary>
 public abstract class Scene : IDisposable
 {
-    static readonly int timeServicePort = StartTimeService();
     protected readonly StringWriter log = new StringWriter();
 
-    static int StartTimeService()
+    static Scene()
     {
         int port = ((IPEndPoint)TimeApi.Start(0).LocalEndpoint).Port;
         HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
-        return port;
     }
 
     protected Scene()
     {
-        Assert.True(timeServicePort > 0);
         Player.Reset();
         PlayerPrefs.DeleteAll();
         Console.SetOut(log);
