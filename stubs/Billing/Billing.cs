@@ -1,13 +1,12 @@
-// Stand-in for the app store's in-app billing service: it always answers unpaid, raising
-// purchaseFailedEvent. Only a test's own call to AnswerPaidOnceForTest (internal, seen only by the
-// test assembly) makes the next purchase answer paid.
+// Stand-in for the app store's in-app billing service: it always answers unpaid, which it logs.
+// Only a test's own call to AnswerPaidOnceForTest (internal, seen only by the test assembly) makes
+// the next purchase answer paid.
 using System;
 using UnityEngine;
 
 public static class Billing
 {
     public static event Action<string> purchaseSucceededEvent;
-    public static event Action<string> purchaseFailedEvent;
 
     static bool paidOnce;
 
@@ -21,13 +20,9 @@ public static class Billing
         bool paid = paidOnce;
         paidOnce = false;
         Debug.Log("Billing " + sku + (paid ? ": paid" : ": unpaid"));
-        if (paid)
+        if (paid && purchaseSucceededEvent != null)
         {
-            if (purchaseSucceededEvent != null) purchaseSucceededEvent(sku);
-        }
-        else if (purchaseFailedEvent != null)
-        {
-            purchaseFailedEvent(sku);
+            purchaseSucceededEvent(sku);
         }
     }
 }

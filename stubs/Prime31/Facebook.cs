@@ -47,12 +47,10 @@ namespace Prime31
 
     public static class FacebookAndroid
     {
-        public static bool initialized;
         public static readonly List<Dictionary<string, object>> shareDialogs = new List<Dictionary<string, object>>();
 
         public static void init()
         {
-            initialized = true;
             Debug.Log("Facebook init");
         }
 

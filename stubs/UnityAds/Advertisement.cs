@@ -16,7 +16,6 @@ namespace UnityEngine.Advertisements
     {
         public static bool ready = true;
         public static ShowResult result = ShowResult.Finished;
-        public static int adsShown;
 
         public static bool isReady(string zoneId = null)
         {
@@ -25,7 +24,6 @@ namespace UnityEngine.Advertisements
 
         public static void Show(string zoneId = null, ShowOptions options = null)
         {
-            adsShown++;
             Debug.Log("Unity Ads video shown: " + result);
             if (options != null && options.resultCallback != null)
             {
