@@ -28,6 +28,7 @@ public class NOSSoundController : MonoBehaviour {
 			if(!audio.isPlaying || audio.clip != startSound)
 			{
 				hasStarted = true;
+				audio.loop = false;
 				audio.clip = startSound;
 				audio.Play();
 			}

@@ -141,11 +141,14 @@ public class SoundTests : Scene
         Assert.Same(loop, nos.audio.clip);
         Player.Run(2f);
         Assert.True(nos.audio.isPlaying);
+        nos.Play();
+        Player.Run(0.6f);
+        Assert.Same(loop, nos.audio.clip);
         nos.Stop();
         Assert.Same(end, nos.audio.clip);
         Player.Run(0.6f);
         Assert.Null(nos.audio.clip);
-        Assert.Equal(new[] { start, loop, end }, nos.audio.played);
+        Assert.Equal(new[] { start, loop, start, loop, end }, nos.audio.played);
     }
 
     [Fact]
