@@ -41,7 +41,7 @@ public class EveryplayPrizeHandler : MonoBehaviour
         Everyplay.UploadDidComplete -= _UpdateCompleteEvent;
     }
     /// <summary>
-    /// Pays only if the current offer is ShareVideo; any completed upload counts.
+    /// Pays only if the current offer is ShareVideo; any completed upload counts, once an offer.
     /// </summary>
     void _UpdateCompleteEvent(int videoID)
     {
@@ -50,6 +50,7 @@ public class EveryplayPrizeHandler : MonoBehaviour
             PlayerManager.GainMoney(prizeAmount);
             moneyScript.UpdateMoney();
             prizePanel.SetActive(false);
+            showAd = adType.NaN;
         }
     }
 

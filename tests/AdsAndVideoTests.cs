@@ -184,6 +184,7 @@ public class AdsAndVideoTests : Scene
         Assert.Equal("Show", Everyplay.calls.Last());
         Assert.Equal(0, PlayerManager.GetMoney());
         Everyplay.CompleteUpload(7);
+        Everyplay.CompleteUpload(8);
         Assert.Equal(4000, PlayerManager.GetMoney());
         Assert.Equal("4000", ((GetMoney)UnityEngine.Object.FindObjectOfType(typeof(GetMoney))).moneyLabel.text);
         Assert.False(offer.panel.activeSelf);
