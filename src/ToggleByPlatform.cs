@@ -5,10 +5,10 @@ public class ToggleByPlatform : MonoBehaviour {
 	public bool ActiveOnIOS = true;
 
 	/// <summary>
-	/// Only the Android flag is applied; ActiveOnIOS is not read.
+	/// Applies the flag of the platform the game runs on.
 	/// </summary>
 	void OnEnable()
 	{
-		gameObject.SetActive(ActiveOnAndroid);
+		gameObject.SetActive(Application.platform == RuntimePlatform.IPhonePlayer ? ActiveOnIOS : ActiveOnAndroid);
 	}
 }

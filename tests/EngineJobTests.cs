@@ -33,6 +33,8 @@ public class EngineJobTests : Scene
         Assert.Equal(0, PlayerPrefs.GetInt("isipad"));
         Assert.Equal(1f, sprite.transform.localScale.x);
         Assert.Equal(-1f, sprite.transform.localPosition.x);
+        Application.platform = RuntimePlatform.IPhonePlayer;
+        Assert.False(Add<ToggleByPlatform>("AndroidOnly", t => t.ActiveOnIOS = false).gameObject.activeSelf);
     }
 
     [Theory]
