@@ -115,7 +115,7 @@ public class FBTournamentManager : Singleton<FBTournamentManager>
 			
 			if(!FBLoginActive)
 			{
-				FacebookAndroid.loginWithReadPermissions(new string[]{"public_profile, user_friends, email"});
+				FacebookAndroid.loginWithReadPermissions(new string[]{"public_profile", "user_friends", "email"});
 				FBLoginActive = true;
 				
 				shade.SetActive(true);

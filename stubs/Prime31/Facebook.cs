@@ -55,8 +55,8 @@ namespace Prime31
         }
 
         /// <summary>
-        /// On the next frame, opens the session when a host has signed an account in and there is a
-        /// connection.
+        /// On the next frame, opens the session with the asked permissions when a host has signed an
+        /// account in and there is a connection.
         /// </summary>
         public static void loginWithReadPermissions(string[] permissions)
         {
@@ -64,6 +64,7 @@ namespace Prime31
             {
                 if (Facebook.account != null && Application.internetReachability != NetworkReachability.NotReachable)
                 {
+                    Facebook.granted = permissions;
                     FacebookManager.SessionOpened();
                 }
                 else
@@ -84,6 +85,7 @@ namespace Prime31
     {
         public static Dictionary<string, object> account;
         public static readonly List<Dictionary<string, object>> friends = new List<Dictionary<string, object>>();
+        internal static string[] granted = new string[0];
 
         public static Facebook instance { get; } = new Facebook();
 
@@ -94,6 +96,7 @@ namespace Prime31
         {
             account = Person(id, firstName, lastName);
             friends.Clear();
+            granted = new string[0];
         }
 
         public static void AddFriend(string id, string firstName, string lastName)
@@ -112,8 +115,8 @@ namespace Prime31
         }
 
         /// <summary>
-        /// Answers "me", "/me/friends" and "/{id}/picture?redirect=false" (a blank placeholder
-        /// image), handing the JSON text and the parsed object to the handler.
+        /// Answers "me", "/me/friends" (empty without the user_friends permission) and
+        /// "/{id}/picture?redirect=false" (a blank placeholder image), handing the JSON text and the parsed object to the handler.
         /// </summary>
         public void graphRequest(string path, HTTPVerb verb, Action<string, object> completionHandler)
         {
@@ -124,7 +127,7 @@ namespace Prime31
             }
             else if (path.StartsWith("/me/friends"))
             {
-                answer = new Dictionary<string, object> { { "data", friends } };
+                answer = new Dictionary<string, object> { { "data", Array.IndexOf(granted, "user_friends") >= 0 ? friends : new List<Dictionary<string, object>>() } };
             }
             else if (path.EndsWith("/picture?redirect=false"))
             {
