@@ -152,6 +152,7 @@ public class FBTournamentManager : Singleton<FBTournamentManager>
 		
 		void _FBLoginTimeout()
 		{
+			FBLoginActive = false;
 			shade.SetActive(false);
 		}
 

@@ -145,13 +145,20 @@ public class TournamentTests : Scene
     }
 
     [Fact]
-    public void LoginAndRanking_AFailedSignInCanBeTriedAgain()
+    public void LoginAndRanking_AFailedOrUnansweredSignInCanBeTriedAgain()
     {
         TimeSpan left;
         Tournament();
         Facebook.account = null;
-        Add<FBTournamentLogin>("LoginButton").gameObject.SendMessage("OnClick");
+        GameObject button = Add<FBTournamentLogin>("LoginButton").gameObject;
+        button.SendMessage("OnClick");
         Player.Step();
+        Assert.False(manager.shade.activeSelf);
+        button.SendMessage("OnClick");
+        manager.gameObject.SetActive(false);
+        Player.Step();
+        manager.gameObject.SetActive(true);
+        Player.Run(7f);
         Assert.False(manager.shade.activeSelf);
         Login(Week(out left), 10, 20, 30, 40);
         Assert.Equal(4, Ranked(4).Length);
