@@ -136,6 +136,7 @@ public class FBTournamentManager : Singleton<FBTournamentManager>
 			loggedIn = true;
 			shade.SetActive(true);
 			FBLoginActive = false;
+			CancelInvoke("_FBLoginTimeout");
 
 			Singleton<TournamentScreenManager>.Instance.FBLoginComplete();
 
