@@ -196,7 +196,7 @@ public class FBTournamentTimeManager : Singleton<FBTournamentTimeManager>
 					yield break;
 				ParseCloud.CallFunctionAsync<object>("getweeklist", weekList).ContinueWith(t =>
 				{
-					if(t.Result.GetType() == typeof(List<object>))
+					if(!t.IsFaulted && t.Result is List<object>)
 					{
 						users = t.Result as List<object>;
 					}
