@@ -215,7 +215,7 @@ public class FBTournamentTimeManager : Singleton<FBTournamentTimeManager>
 	
 	private List<object> users = new List<object>();
 	bool cdActive = false;
-	bool checkedTournamentWeek = false;
+	volatile bool checkedTournamentWeek = false;
 	IEnumerator TournamnetLastWeek_GivePrize()
 	{
 		while(!checkedTournamentWeek)
