@@ -75,11 +75,13 @@ public class FBTournamentTimeManager : Singleton<FBTournamentTimeManager>
 		Init();
 	}
 
+	private IEnumerator timeOnline, timeLeftActions;
+
 	private void OnDisable()
 	{
 		cdActive = false;
-		StopCoroutine(_GetTimeOnline());
-		StopCoroutine(_TimeLeftActions());
+		StopCoroutine(timeOnline);
+		StopCoroutine(timeLeftActions);
 	}
 
 	public void Init()
@@ -88,11 +90,11 @@ public class FBTournamentTimeManager : Singleton<FBTournamentTimeManager>
 
 		timeLeft = System.TimeSpan.Zero;
 		timeUpdated = false;
-		StartCoroutine(_GetTimeOnline());
+		StartCoroutine(timeOnline = _GetTimeOnline());
 		if(!cdActive)
 		{
 			cdActive = true;
-			StartCoroutine(_TimeLeftActions());
+			StartCoroutine(timeLeftActions = _TimeLeftActions());
 		}
 	}
 
