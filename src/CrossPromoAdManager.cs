@@ -80,6 +80,10 @@ public class CrossPromoAdManager : MonoBehaviour
     {
         WWW connection = new WWW(image.Url.ToString());
         yield return connection;
+        if (connection.error != null)
+        {
+            yield break;
+        }
 
         Texture2D loadedImage = connection.texture;
       
