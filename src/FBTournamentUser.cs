@@ -117,6 +117,9 @@ public class FBTournamentUser : MonoBehaviour
 
 	void _ReadPictureCallback(string resultString, object resultObj)
 	{
+		if( resultObj == null )
+			return;
+		
 		Dictionary<string, object> thisdict = resultObj as Dictionary<string, object>;
 		Dictionary<string, object> dict = thisdict ["data"] as Dictionary<string, object>;
 		string url = dict["url"].ToString();
