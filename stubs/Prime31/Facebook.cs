@@ -116,7 +116,8 @@ namespace Prime31
 
         /// <summary>
         /// Answers "me", "/me/friends" (empty without the user_friends permission) and
-        /// "/{id}/picture?redirect=false" (a blank placeholder image), handing the JSON text and the parsed object to the handler.
+        /// "/{id}/picture?redirect=false" (a blank placeholder image), handing the JSON text and the
+        /// parsed object to the handler.
         /// </summary>
         public void graphRequest(string path, HTTPVerb verb, Action<string, object> completionHandler)
         {
