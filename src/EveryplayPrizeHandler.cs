@@ -33,17 +33,17 @@ public class EveryplayPrizeHandler : MonoBehaviour
 
     void OnEnable()
     {
-        Everyplay.UploadDidComplete += _UpdateCompleteEvent;
+        Everyplay.UploadDidComplete += _UploadCompleteEvent;
     }
 
     void OnDisable()
     {
-        Everyplay.UploadDidComplete -= _UpdateCompleteEvent;
+        Everyplay.UploadDidComplete -= _UploadCompleteEvent;
     }
     /// <summary>
     /// Pays only if the current offer is ShareVideo; any completed upload counts, once an offer.
     /// </summary>
-    void _UpdateCompleteEvent(int videoID)
+    void _UploadCompleteEvent(int videoID)
     {
         if (showAd == adType.ShareVideo)
         {
