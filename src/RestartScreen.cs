@@ -10,7 +10,7 @@ public class RestartScreen : MonoBehaviour {
 	public EndGamePopUpScript endGame;
 	public AudioSource motorStopSound;
 	public MusicController musicController;
-	int probabaltyOfCommercial = 20;
+	int probabilityOfCommercial = 20;
 	public DolmusSelection dolmusSelector;
 
 	

@@ -2,15 +2,15 @@ using UnityEngine;
 
 public class ScrollViewForcePosition : MonoBehaviour {
 
-	private Vector3 orignalPos;
+	private Vector3 originalPos;
 	void Awake () {
-		orignalPos = transform.localPosition;
+		originalPos = transform.localPosition;
 	}
 	/// <summary>
 	/// Restores the position recorded in Awake each time the view is shown.
 	/// </summary>
 	void OnEnable() {
-		transform.localPosition = orignalPos;
+		transform.localPosition = originalPos;
 	}
 	
 }
