@@ -114,7 +114,7 @@ public class FBTournamentTimeManager : Singleton<FBTournamentTimeManager>
 			CryptoPlayerPrefs.SetInt(FBTournamentConstants.PPStrings.TournamentWeek_LastJoined, tournamentWeek);
 
 			StartCoroutine(CheckTournamentWeek_LastJoined());
-			StartCoroutine(TournamnetLastWeek_GivePrize());
+			StartCoroutine(TournamentLastWeek_GivePrize());
 		}
 
 		System.GC.Collect();
@@ -166,7 +166,7 @@ public class FBTournamentTimeManager : Singleton<FBTournamentTimeManager>
 	private List<object> users = new List<object>();
 	bool cdActive = false;
 	volatile bool checkedTournamentWeek = false;
-	IEnumerator TournamnetLastWeek_GivePrize()
+	IEnumerator TournamentLastWeek_GivePrize()
 	{
 		while(!checkedTournamentWeek)
 		{
