@@ -69,7 +69,7 @@ public class FBTournamentTimeManager : Singleton<FBTournamentTimeManager>
 				yield return request;
 				if(request.text != string.Empty)
 				{
-					System.Collections.Generic.Dictionary<string, object> timeJson = MiniJSON.Json.Deserialize(request.text) as System.Collections.Generic.Dictionary<string, object>;
+					Dictionary<string, object> timeJson = MiniJSON.Json.Deserialize(request.text) as Dictionary<string, object>;
 					if(timeJson["status"].ToString() == "OK")
 					{
 						timeUpdated = true;

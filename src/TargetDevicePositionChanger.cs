@@ -13,11 +13,11 @@ public class TargetDevicePositionChanger: MonoBehaviour {
 		float aspectRatio;
 		if(Screen.width > Screen.height)
 		{
-			aspectRatio = (float)Screen.width/(float)Screen.height;
+			aspectRatio = (float)Screen.width/Screen.height;
 		}
 		else
 		{
-			aspectRatio = (float)Screen.height/(float)Screen.width;
+			aspectRatio = (float)Screen.height/Screen.width;
 		}
 		float extraAspectRatio = aspectRatio-baseAspectRatio;
 		// The shift scales with the extra ratio and reverses direction on screens narrower than
