@@ -157,19 +157,19 @@ public class WomanVocalsResources : MonoBehaviour
             }
 
             // FEMALE
-            int isRandom;
+            int isRandomFemale;
             // The stored flag is 1 when the next session must reshuffle, and 0 when it should
             // resume a saved order. When the key is absent, as on a first run, a new shuffle is
             // made.
-            if (PlayerPrefs.HasKey(willBeShuffledStringFemale)) { isRandom = PlayerPrefs.GetInt(willBeShuffledStringFemale); }
-            else { isRandom = 1; }
+            if (PlayerPrefs.HasKey(willBeShuffledStringFemale)) { isRandomFemale = PlayerPrefs.GetInt(willBeShuffledStringFemale); }
+            else { isRandomFemale = 1; }
 
-            if (isRandom == 1)
+            if (isRandomFemale == 1)
             {
                 randomlistFemale = RandomizeAudioClips(soundListFemale.Length);
                 indexFemale = 0;
             }
-            else if (isRandom == 0)
+            else if (isRandomFemale == 0)
             {
                 // The saved order holds indices into the sound array as it was when saved. If that
                 // array's entries change, the saved order and index no longer match it until a
@@ -191,18 +191,18 @@ public class WomanVocalsResources : MonoBehaviour
             willBeShuffledFemale = false;
 
             // MALE
-            int isRandom1;
-            if (PlayerPrefs.HasKey(willBeShuffledStringMale)) { isRandom1 = PlayerPrefs.GetInt(willBeShuffledStringMale); }
-            else { isRandom1 = 1; }
+            int isRandomMale;
+            if (PlayerPrefs.HasKey(willBeShuffledStringMale)) { isRandomMale = PlayerPrefs.GetInt(willBeShuffledStringMale); }
+            else { isRandomMale = 1; }
 
-            if (isRandom1 == 1)
+            if (isRandomMale == 1)
             {
                 // The male order is built and stored independently of the female one, with its own
                 // length and keys.
                 randomlistMale = RandomizeAudioClips(soundListMale.Length);
                 indexMale = 0;
             }
-            else if (isRandom1 == 0)
+            else if (isRandomMale == 0)
             {
                 randomlistMale = PlayerPrefsX.GetIntArray(randomListStringMale);
                 if (PlayerPrefs.HasKey(indexStringMale)) { indexMale = PlayerPrefs.GetInt(indexStringMale); }
@@ -277,10 +277,10 @@ public class WomanVocalsResources : MonoBehaviour
                     loadedAudioClipFemale = null;
                 }
 
-                string loadedAudioClip = soundListFemale[randomlistFemale[indexFemale]];
+                string clipPath = soundListFemale[randomlistFemale[indexFemale]];
                 // The path is relative to a Resources folder. The result is null if no AudioClip
                 // exists at that path.
-                loadedAudioClipFemale = Resources.Load(loadedAudioClip) as AudioClip;
+                loadedAudioClipFemale = Resources.Load(clipPath) as AudioClip;
                 vocalAudioSource.clip = loadedAudioClipFemale;
 
                 // The index is advanced before it is saved, so the stored value always points at
@@ -302,8 +302,8 @@ public class WomanVocalsResources : MonoBehaviour
                     loadedAudioClipMale = null;
                 }
 
-                string loadedAudioClip = soundListMale[randomlistMale[indexMale]];
-                loadedAudioClipMale = Resources.Load(loadedAudioClip) as AudioClip;
+                string clipPath = soundListMale[randomlistMale[indexMale]];
+                loadedAudioClipMale = Resources.Load(clipPath) as AudioClip;
                 vocalAudioSource.clip = loadedAudioClipMale;
 
                 indexMale = (indexMale + 1) % soundListMale.Length;
