@@ -22,8 +22,8 @@ public class DeviceGenerationHandler : MonoBehaviour
         instance = this;
         // Aspect times 100, truncated: a 4:3 screen (1.333) gives 133, which falls in range; 16:9
         // gives 177, which does not.
-        int num = (int)(Camera.main.aspect * 100);
-        if (num >= 130 && num <= 138)
+        int aspectTimes100 = (int)(Camera.main.aspect * 100);
+        if (aspectTimes100 >= 130 && aspectTimes100 <= 138)
         {
             isIPAD = true;
         }

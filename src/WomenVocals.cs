@@ -83,7 +83,7 @@ public class WomenVocals : MonoBehaviour {
 		
 	}
 	
-	void AwakeAA()
+	void DeleteSavedOrder()
 	{
 		PlayerPrefs.DeleteKey(willBeShuffledString);
 		PlayerPrefs.DeleteKey(indexString);
