@@ -40,8 +40,7 @@ public class CrossPromoAdManager : MonoBehaviour
 			return;
 		}
 
-        Parse.ParseFile parseImage;
-        parseImage = ParseManager.PromoBig_ImageAndroid;
+        Parse.ParseFile parseImage = ParseManager.PromoBig_ImageAndroid;
         // The shown flag is keyed by the file name, so a new promo image is shown again even after
         // an older one was seen.
         bool isPromoShown = CryptoPlayerPrefsX.GetBool("ImageShow"+parseImage.Name, false);
@@ -76,7 +75,7 @@ public class CrossPromoAdManager : MonoBehaviour
         StartCoroutine(_DownloadImage(parseImage));
     }
 
-    System.Collections.IEnumerator _DownloadImage(Parse.ParseFile image)
+    IEnumerator _DownloadImage(Parse.ParseFile image)
     {
         WWW connection = new WWW(image.Url.ToString());
         yield return connection;
