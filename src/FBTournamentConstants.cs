@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class FBTournamentConstants : MonoBehaviour {
 
-	/// <summary>
-	/// PlayerPrefs keys; changing a value orphans what players already saved.
-	/// </summary>
 	public static class Messages {
 		public static string HeartRequestMessage = " requested hearth from you, help him!";
 	}
 
+	/// <summary>
+	/// PlayerPrefs keys; changing a value orphans what players already saved.
+	/// </summary>
 	public static class PPStrings {
 		public static string LifeRequestsSent 					= "LifeRequestsSentString";
 		public static string UserHearthRequested 				= "UserHearthRequestedString";
